@@ -62,9 +62,9 @@ namespace BelraRiaStub
 				result.Add(new XElement(ns + method + "Result", newer), new XElement(ns + "DownloadUrl", newer ? (string)app.Attribute("DownloadUrl") : arg("DownloadUrl")));
 			} else if (method == "GetMessageCount" || method == "GetMessage") {
 				string appId = arg("ApplicationId");
+				string userId = arg(method == "GetMessage" ? "UserId" : "UserIdTo");
 				bool known = data.Elements("Application").Any(a => (string)a.Attribute("Id") == appId);
-				var messages = data.Elements("Message").Where(m => (string)m.Attribute("ApplicationId") == appId
-					&& (string)m.Attribute("UserIdTo") == arg(method == "GetMessage" ? "UserId" : "UserIdTo"));
+				var messages = data.Elements("Message").Where(m => (string)m.Attribute("ApplicationId") == appId && (string)m.Attribute("UserIdTo") == userId);
 				var rows = method == "GetMessage"
 					? messages.Reverse().Take(int.Parse(arg("Rows"))).Select(m => new XElement("Row", new XElement("Message", m.Value), new XElement("UserNameFrom", m.Attribute("UserNameFrom").Value)))
 					: messages.GroupBy(m => m.Attribute("UserNameFrom").Value).Select(g => new XElement("Row", new XElement("Count", g.Count()), new XElement("UserNameFrom", g.Key)));
