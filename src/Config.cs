@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net;
 using BelraRia.Common;
 
@@ -119,7 +120,7 @@ namespace BriteVo
 		public static decimal Version()
 		{
 			try {
-				return decimal.Parse(ConfigSettings.ReadSetting("ApplicationVersion"));
+				return decimal.Parse(ConfigSettings.ReadSetting("ApplicationVersion"), CultureInfo.InvariantCulture);
 			} catch {
 				return new decimal(0);
 			}

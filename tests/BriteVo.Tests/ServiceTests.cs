@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using BelraRiaStub;
 using BriteVo.Helper;
@@ -22,6 +23,15 @@ namespace BriteVo.Tests
 			Assert.Equal("http://localhost:8080/BriteVo-1.1.zip", DownloadUrl);
 			Assert.False(new Updater(Config.UpdaterUrl(), "BriteVo", 1.1m, Config.UpdaterTimeout(), null).CheckForUpdate(ref DownloadUrl));
 			Assert.False(new Updater("http://localhost:1/BelraRiaInterface.asmx", "BriteVo", 0, 2000, null).CheckForUpdate(ref DownloadUrl));
+			
+			//the version from Config reads the same under a comma-decimal culture
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try {
+				Assert.True(new Updater(Config.UpdaterUrl(), "BriteVo", Config.Version(), Config.UpdaterTimeout(), null).CheckForUpdate(ref DownloadUrl));
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 		
 		[Fact]
