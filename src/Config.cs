@@ -21,9 +21,7 @@ namespace BriteVo
 				return np;
 			} else {
 				
-				NetworkCredential def = new NetworkCredential();
-				def = (NetworkCredential)CredentialCache.DefaultCredentials;
-				return def;
+				return (NetworkCredential)CredentialCache.DefaultCredentials;
 			}
 		}
 		
@@ -122,7 +120,7 @@ namespace BriteVo
 			try {
 				return decimal.Parse(ConfigSettings.ReadSetting("ApplicationVersion"), CultureInfo.InvariantCulture);
 			} catch {
-				return new decimal(0);
+				return 0;
 			}
 		}
 		
