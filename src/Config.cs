@@ -265,15 +265,15 @@ namespace BriteVo
 		//crypt stuff
 		private static string GetDecryptVal(string EncryptText)
 		{
-			return EncryptDecrypt.Decrypt(EncryptText, getK());
+			return EncryptDecrypt.Decrypt(EncryptText, GetEncryptionKey());
 		}
 		
 		private static string GetEncryptVal(string DecryptText)
 		{
-			return EncryptDecrypt.Encrypt(DecryptText, getK());
+			return EncryptDecrypt.Encrypt(DecryptText, GetEncryptionKey());
 		}
 		
-		private static string getK()
+		private static string GetEncryptionKey()
 		{
 			return "YOUR_ENCRYPTION_KEY";
 		}
